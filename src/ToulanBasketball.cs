@@ -51,6 +51,12 @@ public class ToulanBasketball : MonoBehaviour
         else if (col.gameObject.name.Equals("Into"))
         {
             PlaySound(2);
+            // A basket is 2 points, counted once a throw.
+            if (!isInLanwang)
+            {
+                isInLanwang = true;
+                Data.Current.scoreNum += 2;
+            }
         }
     }
 

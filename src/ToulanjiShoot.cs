@@ -155,9 +155,9 @@ public class ToulanjiShoot : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Input and the timer run only in Play or GameOver; None and Pause stop both.
+        // Input and the timer run only in Play; None, Pause and GameOver stop both.
         if(Config.CurGameStatusMode == GameStatusMode.None || Config.CurGameStatusMode == GameStatusMode.Pause
-            || Config.CurGameStatusMode == GameStatusMode.None)
+            || Config.CurGameStatusMode == GameStatusMode.GameOver)
         {
             return;
         }
@@ -365,8 +365,7 @@ public class ToulanjiShoot : MonoBehaviour
                 offsetTime = 0.16f;
 
                 // The sideways divisor depends on the ball's x: near the left it is small, so a
-                // sideways swipe moves the ball more. The ranges leave out x = 0.2 exactly, which
-                // keeps 1000.
+                // sideways swipe moves the ball more.
                 float offsetBaff = 1000;
                 if (basketballObj.transform.position.x <= -0.2f)
                 {
@@ -384,7 +383,7 @@ public class ToulanjiShoot : MonoBehaviour
                 {
                     offsetBaff = 300;
                 }
-                else if (basketballObj.transform.position.x > 0.2f)
+                else if (basketballObj.transform.position.x >= 0.2f)
                 {
                     offsetBaff = 500;
                 }

@@ -1,0 +1,2 @@
+// Stand-in for MiniJSON: three scripts import it and call nothing from it.
+namespace MiniJSON { }

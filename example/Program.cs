@@ -87,7 +87,7 @@ public static class Program
     /// <summary>The last ball held meets the object: a trigger on either side makes it a trigger contact.</summary>
     static void Hit(GameObject other)
     {
-        if (lastBall == null || other == null)
+        if (lastBall == null || other == null || other.GetComponent<Collider>() == null)
         {
             Console.WriteLine("no contact");
             return;

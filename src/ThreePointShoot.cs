@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// Runs a three-point round: the main camera stands at each shooting spot in turn; skipping past

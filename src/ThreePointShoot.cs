@@ -22,7 +22,7 @@ public class ThreePointShoot : MonoBehaviour {
 	}
 
 	public void InitParams(){
-		Data data = new Data();
+		new Data();
 		Config.isGameOver = false;
 		Config.CurScreenMode = ScreenMode.ThreePoint;
 		Config.CurGameStatusMode = GameStatusMode.Play;

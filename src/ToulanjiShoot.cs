@@ -106,7 +106,7 @@ public class ToulanjiShoot : MonoBehaviour
     public void InitParams()
     {
         InitBall();
-        Data data = new Data();
+        new Data();
         isMove = false;
         netObj.transform.position = new Vector3(0, netObj.transform.position.y, netObj.transform.position.z);
         // Every new game starts at 60 s and level 1; later rounds get 45 s.
@@ -243,8 +243,7 @@ public class ToulanjiShoot : MonoBehaviour
     {
         // Pass score per level: 40 + 150·(level−1) + 100·(level−2 when level > 1). Level 1 gives
         // 40, level 2 gives 190, level 3 gives 440.
-        int completedLevelScore = 40 + 150 * (Config.level - 1) + 100 * (Config.level > 1 ? (Config.level - 2) : 0);
-        return completedLevelScore;
+        return 40 + 150 * (Config.level - 1) + 100 * (Config.level > 1 ? (Config.level - 2) : 0);
     }
 
     /// <summary>
@@ -445,10 +444,8 @@ public class ToulanjiShoot : MonoBehaviour
     {
         // Scale is taken against an 800x480 layout (height x width); a 1920x1080 screen gives
         // scaleX 2.25 and scaleY 2.4.
-        float width = Screen.width;
-        scaleX = width / 480f;
-        float height = Screen.height;
-        scaleY = height / 800f;
+        scaleX = Screen.width / 480f;
+        scaleY = Screen.height / 800f;
     }
 
     private float time;

@@ -68,11 +68,11 @@ public class ThreePointPageUI : MonoBehaviour {
 		// ad has already loaded.
 		if(ADInterface.IsNativeADLoaded("pause")){
 			pauseNativeAD.SetActive(true);
-			TweenScale.Begin(pauseNativeAD,0.5f,new Vector3(1,1,1)); 
+			TweenScale.Begin(pauseNativeAD,0.5f,Vector3.one); 
 			ADInterface.ShowPauseNativeAD();
 		}else{
 			pauseObj.SetActive(true);
-			TweenScale.Begin (pauseObj, 0.5f,new Vector3(1,1,1));
+			TweenScale.Begin (pauseObj, 0.5f,Vector3.one);
 		}
 		
 		// The interstitial is requested only after the 0.5 s pop-in tween has finished.

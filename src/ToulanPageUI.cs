@@ -22,7 +22,7 @@ public class ToulanPageUI : MonoBehaviour {
 		LanguageChange();
 		Config.CurScreenMode = ScreenMode.Toulanji;
 		timeCount.GetComponent<UILabel>().color = Color.white;
-		timeCount.transform.localScale = new Vector3(1,1,1);
+		timeCount.transform.localScale = Vector3.one;
 		
 	}
 	void Update () 
@@ -58,7 +58,7 @@ public class ToulanPageUI : MonoBehaviour {
 			if(isFirst){
 				timeCount.GetComponent<UILabel>().color = Color.red;
 				timeCount.transform.localScale = new Vector3(2,2,2);
-				TweenScale.Begin(timeCount,0.3f,new Vector3(1,1,1));
+				TweenScale.Begin(timeCount,0.3f,Vector3.one);
 				lastSecond = Data.Current.second;
 				isFirst = false;
 			}	
@@ -91,11 +91,11 @@ public class ToulanPageUI : MonoBehaviour {
 		
 		if(ADInterface.IsNativeADLoaded("pause")){
 			pauseNativeAD.SetActive(true);
-			TweenScale.Begin(pauseNativeAD,0.5f,new Vector3(1,1,1)); 
+			TweenScale.Begin(pauseNativeAD,0.5f,Vector3.one); 
 			ADInterface.ShowPauseNativeAD();
 		}else{
 			pauseObj.SetActive(true);
-			TweenScale.Begin (pauseObj, 0.5f,new Vector3(1,1,1));
+			TweenScale.Begin (pauseObj, 0.5f,Vector3.one);
 		}
 		
 		yield return new WaitForSeconds(0.5f);

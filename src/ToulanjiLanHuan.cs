@@ -27,7 +27,7 @@ public class ToulanjiLanHuan : MonoBehaviour
             }
             else
             {
-                gameObject.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+                gameObject.transform.rotation = Quaternion.Euler(Vector3.zero);
                 isFirst = false;
             }
         }

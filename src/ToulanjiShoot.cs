@@ -504,12 +504,12 @@ public class ToulanjiShoot : MonoBehaviour
         PlaySound(2);
         yield return new WaitForSeconds(0.5f);
         readyObj.SetActive(true);
-        TweenScale.Begin(readyObj, 0.3f, new Vector3(1, 1, 1));
+        TweenScale.Begin(readyObj, 0.3f, Vector3.one);
         TweenPosition.Begin(readyObj, 0.3f, Vector3.zero);
         yield return new WaitForSeconds(0.7f);
         readyObj.SetActive(false);
         goObj.SetActive(true);
-        TweenScale.Begin(goObj, 0.3f, new Vector3(1, 1, 1));
+        TweenScale.Begin(goObj, 0.3f, Vector3.one);
         TweenPosition.Begin(goObj, 0.3f, Vector3.zero);
         yield return new WaitForSeconds(0.7f);
         goObj.SetActive(false);
@@ -531,7 +531,7 @@ public class ToulanjiShoot : MonoBehaviour
     {
         Config.CurGameStatusMode = GameStatusMode.None;
         timeUpObj.SetActive(true);
-        TweenScale.Begin(timeUpObj, 0.3f, new Vector3(1, 1, 1));
+        TweenScale.Begin(timeUpObj, 0.3f, Vector3.one);
         TweenPosition.Begin(timeUpObj, 0.3f, Vector3.zero);
         yield return new WaitForSeconds(2f);
         timeUpObj.SetActive(false);
@@ -589,7 +589,7 @@ public class ToulanjiShoot : MonoBehaviour
         Config.CurGameStatusMode = GameStatusMode.None;
         yield return new WaitForSeconds(0.8f);
         timeUpObj.SetActive(true);
-        TweenScale.Begin(timeUpObj, 0.3f, new Vector3(1, 1, 1));
+        TweenScale.Begin(timeUpObj, 0.3f, Vector3.one);
         TweenPosition.Begin(timeUpObj, 0.3f, Vector3.zero);
         yield return new WaitForSeconds(2f);
         timeUpObj.SetActive(false);
@@ -620,7 +620,7 @@ public class ToulanjiShoot : MonoBehaviour
         PlaySound(1);
         Config.CurGameStatusMode = GameStatusMode.None;
         timeUpObj.SetActive(true);
-        TweenScale.Begin(timeUpObj, 0.3f, new Vector3(1, 1, 1));
+        TweenScale.Begin(timeUpObj, 0.3f, Vector3.one);
         TweenPosition.Begin(timeUpObj, 0.3f, Vector3.zero);
         yield return new WaitForSeconds(1f);
         timeUpObj.SetActive(false);

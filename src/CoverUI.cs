@@ -40,14 +40,14 @@ public class CoverUI : MonoBehaviour
         string strHistory = GameData.GetString(DataKey.ScoreHistory.ToString(), string.Empty);
         if (!strHistory.Equals(string.Empty))
         {
-            string[] names = strHistory.Split(new char[] { '#' });
-            for (int index = 0; index < names.Length; index++)
+            string[] records = strHistory.Split(new char[] { '#' });
+            for (int index = 0; index < records.Length; index++)
             {
                 // Empty records, such as those from a trailing '#', are skipped. A record with
                 // fewer than 4 fields, or fields that do not parse, throws.
-                if (!string.Empty.Equals(names[index]))
+                if (!string.Empty.Equals(records[index]))
                 {
-                    string[] subStr = names[index].Split(new char[] { ',' });
+                    string[] subStr = records[index].Split(new char[] { ',' });
                     ToulanjiModel toulanji = new ToulanjiModel();
                     toulanji.name = subStr[0];
                     toulanji.shootCount = int.Parse(subStr[1]);

@@ -22,8 +22,8 @@ public class ToulanjiLanHuan : MonoBehaviour
         {
             if (Time.time - startTime < 0.5f)
             {
-                float z = Random.Range(-2.0f, 2.0f);
-                gameObject.transform.rotation = Quaternion.Euler(new Vector3(z, 0, 0));
+                float x = Random.Range(-2.0f, 2.0f);
+                gameObject.transform.rotation = Quaternion.Euler(new Vector3(x, 0, 0));
             }
             else
             {

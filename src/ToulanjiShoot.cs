@@ -365,39 +365,39 @@ public class ToulanjiShoot : MonoBehaviour
 
                 // The sideways divisor depends on the ball's x: near the left it is small, so a
                 // sideways swipe moves the ball more.
-                float offsetBaff = 1000;
+                float offsetDivisor = 1000;
                 if (basketballObj.transform.position.x <= -0.2f)
                 {
-                    offsetBaff = 200;
+                    offsetDivisor = 200;
                 }
                 else if (basketballObj.transform.position.x > -0.2f && basketballObj.transform.position.x < -0.05f)
                 {
-                    offsetBaff = 250;
+                    offsetDivisor = 250;
                 }
                 else if (basketballObj.transform.position.x >= -0.05f && basketballObj.transform.position.x <= 0.05f)
                 {
-                    offsetBaff = 500;
+                    offsetDivisor = 500;
                 }
                 else if (basketballObj.transform.position.x > 0.05f && basketballObj.transform.position.x < 0.2f)
                 {
-                    offsetBaff = 300;
+                    offsetDivisor = 300;
                 }
                 else if (basketballObj.transform.position.x >= 0.2f)
                 {
-                    offsetBaff = 500;
+                    offsetDivisor = 500;
                 }
 
                 // Swipes in a middle band on the left are set to a fixed size with their sign
                 // kept, e.g. +180 becomes +110, then 110/200 = 0.55.
-                if (Mathf.Abs(offsetVelocityX) > 140 * scaleX && Mathf.Abs(offsetVelocityX) < 240 * scaleX && offsetBaff == 200)
+                if (Mathf.Abs(offsetVelocityX) > 140 * scaleX && Mathf.Abs(offsetVelocityX) < 240 * scaleX && offsetDivisor == 200)
                 {
                     offsetVelocityX = 110 * (offsetVelocityX / Mathf.Abs(offsetVelocityX));
                 }
-                else if (Mathf.Abs(offsetVelocityX) > 110 * scaleX && Mathf.Abs(offsetVelocityX) < 190 * scaleX && offsetBaff == 250)
+                else if (Mathf.Abs(offsetVelocityX) > 110 * scaleX && Mathf.Abs(offsetVelocityX) < 190 * scaleX && offsetDivisor == 250)
                 {
                     offsetVelocityX = 160 * (offsetVelocityX / Mathf.Abs(offsetVelocityX));
                 }
-                offsetVelocityX = offsetVelocityX / offsetBaff;
+                offsetVelocityX = offsetVelocityX / offsetDivisor;
                 // Only an upward swipe over 50·scaleY throws and counts as a shot.
                 if (offsetVelocityY > 50 * scaleY)
                 {
@@ -458,8 +458,8 @@ public class ToulanjiShoot : MonoBehaviour
     {
         // Step per tick = 0.1·(level−1)/240, so level 2 moves 0.1/240 ≈ 0.00042; level 1 does not
         // move.
-        float ts1 = 0.1f * (Config.level - 1);//每秒像素
-        float ts2 = ts1 / 240;
+        float speed = 0.1f * (Config.level - 1);//每秒像素
+        float step = speed / 240;
 
         time += Time.deltaTime;
         // A step is taken when the time since the last one reaches 0.5/60 s. The hoop turns back
@@ -468,19 +468,19 @@ public class ToulanjiShoot : MonoBehaviour
         {
             if (netObj.transform.position.x <= -0.28f)
             {
-                isLeftOrRight = false;
+                isMovingLeft = false;
             }
             else if (netObj.transform.position.x >= 0.28f)
             {
-                isLeftOrRight = true;
+                isMovingLeft = true;
             }
-            if (isLeftOrRight)
+            if (isMovingLeft)
             {
-                netObj.transform.position = new Vector3(netObj.transform.position.x - ts2, netObj.transform.position.y, netObj.transform.position.z);
+                netObj.transform.position = new Vector3(netObj.transform.position.x - step, netObj.transform.position.y, netObj.transform.position.z);
             }
             else
             {
-                netObj.transform.position = new Vector3(netObj.transform.position.x + ts2, netObj.transform.position.y, netObj.transform.position.z);
+                netObj.transform.position = new Vector3(netObj.transform.position.x + step, netObj.transform.position.y, netObj.transform.position.z);
             }
             time = 0;
             animTime = Time.time;
@@ -489,7 +489,7 @@ public class ToulanjiShoot : MonoBehaviour
     /// <summary>
     /// 第一次移动方向
     /// </summary>
-    private bool isLeftOrRight = true;
+    private bool isMovingLeft = true;
     /// <summary>
     /// 移动间距
     /// </summary>

@@ -5,9 +5,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job as a user drives it: the host started on a scene, fed commands, its output read back.
+/// The game as a user drives it: the host started on a scene, fed commands, its output read back.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     static readonly string[] Throw = { "press 240 200", "drag 240 400", "release 240 400" };
 
